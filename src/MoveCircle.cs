@@ -7,7 +7,7 @@ public class MoveCircle : MonoBehaviour
 	};
 	public Direction myDirection;
 	public GameObject line;
-	GameObject myLine;
+	public GameObject myLine;
 	/// <summary>
 	/// In LeftRight, true means moving toward +x.
 	/// </summary>

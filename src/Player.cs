@@ -97,6 +97,7 @@ public class Player : MonoBehaviour
 	/// </summary>
 	void OnTriggerExit (Collider other)
 	{
+		Destroy (other.GetComponent<MoveCircle> ().myLine);
 		Destroy (other.gameObject);
 	}
 }

@@ -185,7 +185,6 @@ public static class GUI
 	public static void Label (Rect position, string text) => labels.Add (text);
 }
 
-// Each value is kept in a file of its name, so that it outlives the program.
 public static class PlayerPrefs
 {
 	public static int GetInt (string key, int defaultValue) => File.Exists (key) ? int.Parse (File.ReadAllText (key)) : defaultValue;

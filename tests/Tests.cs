@@ -83,9 +83,10 @@ public class Tests
 	public void PassingARingScores ()
 	{
 		Load (1);
-		Ring (0, 0, 0, 5);
+		Ring (2, 0, 0, 5);
 		Play ("wait 1");
 		Shows ("Score : 1", "72 km/h", "100 HP", "sound of Player");
+		Assert.DoesNotContain ("Line (0, 0, 5)", Screen ());
 		Assert.Equal (72, player.cloudSystem.GetComponent<ParticleSystem> ().startSpeed);
 	}
 
